@@ -1,0 +1,98 @@
+// Starts the game from its scene and plays it from standard input: a line a command, then a
+// status line. The example does the engine's part (see ExampleScene).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    static readonly string[] scoreBoxes = { "FreeSpiritBox", "PlayerBox", "DisruptorBox", "AchieverBox", "SocializerBox", "PhilantropistBox" };
+
+    public static void Main()
+    {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        ExampleScene.Load();
+        // Frame 1 builds floor 1; frame 2 fills its rooms.
+        Engine.Step(2);
+        Status();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+            Status();
+        }
+    }
+
+    static void Run(string[] words)
+    {
+        if (words.Length == 0)
+            return;
+        int frames = words.Length > 1 && int.TryParse(words[1], out int count) ? count : 10;
+        switch (words[0])
+        {
+            case "w": Hold("Vertical", 1f, frames); break;
+            case "s": Hold("Vertical", -1f, frames); break;
+            case "a": Hold("Horizontal", -1f, frames); break;
+            case "d": Hold("Horizontal", 1f, frames); break;
+            case "fire":
+                Input.Click(new Vector3(float.Parse(words[1]), float.Parse(words[2])));
+                Engine.Step(2);
+                break;
+            case "next":
+                DialogueManager.instance.DisplayNextSentence();
+                Engine.Step();
+                break;
+            case "close":
+                DialogueManager.instance.CloseDialogue();
+                Engine.Step();
+                break;
+            case "wait": Engine.Step(frames); break;
+            case "map": Map(); break;
+            default: Console.WriteLine("commands: w|a|s|d [frames], fire X Y, next, close, wait N, map"); break;
+        }
+    }
+
+    static void Hold(string axis, float value, int frames)
+    {
+        Input.SetAxis(axis, value);
+        Engine.Step(frames);
+        Input.SetAxis(axis, 0f);
+    }
+
+    // What the screen would show of each room of the floor: its place on the grid and what it holds.
+    static void Map()
+    {
+        string[] tiles = { "Floor(Clone)", "Wall(Clone)", "OuterWall(Clone)", "Door(Clone)" };
+        foreach (RoomInjectable room in UnityEngine.Object.FindObjectsOfType<RoomInjectable>())
+        {
+            Transform holder = room.transform.Find("Holder");
+            List<string> inside = new List<string>();
+            foreach (Transform thing in holder.GetComponentsInChildren<Transform>(true))
+                if (thing.parent == holder && Array.IndexOf(tiles, thing.name) < 0)
+                    inside.Add(thing.name.Replace("(Clone)", ""));
+            Vector3 centre = room.transform.position;
+            Console.WriteLine($"room ({centre.x / room.Width}, {centre.y / room.Height}): {(inside.Count == 0 ? "empty" : string.Join(", ", inside))}");
+        }
+    }
+
+    static void Status()
+    {
+        Vector3 position = GameObject.FindGameObjectWithTag("Player").transform.position;
+        List<string> parts = new List<string> { $"player ({position.x:F1}, {position.y:F1})" };
+        GameObject cover = GameObject.Find("Level Cover");
+        if (cover != null)
+            parts.Add(cover.GetComponentInChildren<Text>().text);
+        parts.Add(BoxText("CoinBox"));
+        parts.Add("health " + GameObject.Find("HealthBar").GetComponent<Slider>().value);
+        foreach (string box in scoreBoxes)
+            parts.Add(BoxText(box));
+        DialogueManager dialogue = DialogueManager.instance;
+        if (dialogue != null && dialogue.animator.GetBool("IsOpen"))
+            parts.Add(dialogue.nameText.text + ": " + dialogue.dialogueText.text);
+        Console.WriteLine(string.Join(" | ", parts));
+    }
+
+    static string BoxText(string name) => GameObject.Find(name).GetComponent<TextInterfaceScript>().textObject.text;
+}
