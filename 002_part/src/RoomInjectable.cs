@@ -157,14 +157,14 @@ public class RoomInjectable : MonoBehaviour
     {
         (int x, int y) = coord;
         GameObject type = listWalls[UnityEngine.Random.Range(0, listWalls.Count)];
-        GameObject newInstanceTile = InstantiatePrefabInRoom(type, XYtoVector3(x, y));
+        GameObject newInstanceTile = SetSpriteRendererColor(InstantiatePrefabInRoom(type, XYtoVector3(x, y)));
     }
 
     public void InstantiateBackgroundTileInRoom((int, int) coord)
     {
         (int x, int y) = coord;
         GameObject type = listFloorTiles[UnityEngine.Random.Range(0, listFloorTiles.Count)];
-        GameObject instanceTile = InstantiatePrefabInRoom(type, XYtoVector3(x, y));
+        GameObject instanceTile = SetSpriteRendererColor(InstantiatePrefabInRoom(type, XYtoVector3(x, y)));
     }
 
     public void InstantiateAndRegisterTileInRoom((int, int) coord, string type)
@@ -183,7 +183,7 @@ public class RoomInjectable : MonoBehaviour
         {
             throw new System.Exception("ERROR: INVALID type of TILE IN RoomInjectable InstantiateTileInRoom()");
         }
-        GameObject instanceTile = InstantiatePrefabInRoom(trueType, XYtoVector3(x, y));
+        GameObject instanceTile = SetSpriteRendererColor(InstantiatePrefabInRoom(trueType, XYtoVector3(x, y)));
         // Dictionary.Add throws on a coordinate that is already present, so each border cell may
         // be registered only once.
         tiles.Add((x,y), instanceTile);
