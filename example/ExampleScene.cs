@@ -1,6 +1,7 @@
 // The engine's part, on the engine stand-in in stubs/: the game's scene and the prefabs under
 // Resources, built in code as the Unity editor would hold them. Art is blank: no sprites.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,6 +9,8 @@ public static class ExampleScene
 {
     const int ProjectileLayer = 8;
     static readonly string[] users = { "Achiever", "Disruptor", "FreeSpirit", "Philantropist", "Player", "Socializer" };
+    /// <summary>The names of the tiles a room lays.</summary>
+    public static readonly string[] tiles = { "Floor(Clone)", "Wall(Clone)", "OuterWall(Clone)", "Door(Clone)" };
 
     /// <summary>Starts afresh: the prefabs of floors 1 to 3, then the scene. Step runs its frames.</summary>
     public static void Load()
@@ -114,6 +117,15 @@ public static class ExampleScene
         weaponThree.projectile = projectile;
         weaponThree.shotPoint = Child(weapon, "ShotPoint").transform;
         weaponThree.shotPoint.localPosition = new Vector3(0.8f, 0f);
+    }
+
+    /// <summary>The names of what a room holds besides its tiles.</summary>
+    public static string[] Contents(RoomInjectable room)
+    {
+        Transform holder = room.transform.Find("Holder");
+        return holder.GetComponentsInChildren<Transform>(true)
+            .Where(t => t.parent == holder && !tiles.Contains(t.name))
+            .Select(t => t.name.Replace("(Clone)", "")).ToArray();
     }
 
     static GameObject Sprite(string name)

@@ -64,16 +64,11 @@ public static class Program
     // What the screen would show of each room of the floor: its place on the grid and what it holds.
     static void Map()
     {
-        string[] tiles = { "Floor(Clone)", "Wall(Clone)", "OuterWall(Clone)", "Door(Clone)" };
         foreach (RoomInjectable room in UnityEngine.Object.FindObjectsOfType<RoomInjectable>())
         {
-            Transform holder = room.transform.Find("Holder");
-            List<string> inside = new List<string>();
-            foreach (Transform thing in holder.GetComponentsInChildren<Transform>(true))
-                if (thing.parent == holder && Array.IndexOf(tiles, thing.name) < 0)
-                    inside.Add(thing.name.Replace("(Clone)", ""));
+            string[] inside = ExampleScene.Contents(room);
             Vector3 centre = room.transform.position;
-            Console.WriteLine($"room ({centre.x / room.Width}, {centre.y / room.Height}): {(inside.Count == 0 ? "empty" : string.Join(", ", inside))}");
+            Console.WriteLine($"room ({centre.x / room.Width}, {centre.y / room.Height}): {(inside.Length == 0 ? "empty" : string.Join(", ", inside))}");
         }
     }
 

@@ -12,7 +12,6 @@ namespace Tests
     /// </summary>
     public abstract class GameTest
     {
-        protected static readonly string[] tileNames = { "Floor(Clone)", "Wall(Clone)", "OuterWall(Clone)", "Door(Clone)" };
         protected Player player;
 
         [SetUp]
@@ -33,11 +32,6 @@ namespace Tests
 
         protected static (int, int) Cell(RoomInjectable room) =>
             ((int)room.transform.position.x / 18, (int)room.transform.position.y / 10);
-
-        /// <summary>The names of what a room holds besides its tiles.</summary>
-        protected static string[] Contents(RoomInjectable room) => room.GetComponentsInChildren<Transform>(true)
-            .Where(t => t.parent != null && t.parent.name == "Holder" && !tileNames.Contains(t.name))
-            .Select(t => t.name.Replace("(Clone)", "")).ToArray();
 
         /// <summary>Puts the player on the target and runs a frame, so their contact begins.</summary>
         protected void Touch(Component target)

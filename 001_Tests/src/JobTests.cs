@@ -20,7 +20,7 @@ namespace Tests
             Assert.AreEqual(8, cells.Count);
             foreach (KeyValuePair<(int, int), RoomInjectable> cell in cells)
                 Assert.AreEqual(new Vector3(18 * cell.Key.Item1, 10 * cell.Key.Item2, 0f), cell.Value.transform.position);
-            Assert.IsEmpty(Contents(cells[(0, 0)]));
+            Assert.IsEmpty(ExampleScene.Contents(cells[(0, 0)]));
 
             // A tree joins the 8 rooms with 7 doorways, a door on each side of each; every door faces a room.
             Door[] doors = All<Door>();
@@ -39,7 +39,7 @@ namespace Tests
             CollectionAssert.AreEquivalent(
                 new[] { "Boss UVC_Achiever", "Disruptor UVC_Disruptor", "FreeSpirit UVC_FreeSpirit", "WishWell UVC_Philantropist",
                     "SlotMachine UVC_Player", "NPC UVC_Socializer", "Exit", "" },
-                cells.Values.Select(r => string.Join(" ", Contents(r))));
+                cells.Values.Select(r => string.Join(" ", ExampleScene.Contents(r))));
 
             Assert.AreEqual("Floor 1", GameObject.Find("Level Cover").GetComponentInChildren<Text>().text);
             Assert.AreEqual(100f, GameObject.Find("HealthBar").GetComponent<Slider>().value);
@@ -261,7 +261,7 @@ namespace Tests
             int rooms = 3 + 3 * 2 + (int)Math.Round(5 * MonitorCentral.GetSingleScore(Users.free_spirit));
             Assert.AreEqual(rooms, All<RoomInjectable>().Length);
             Engine.Step();
-            string[] covers = All<RoomInjectable>().Select(r => string.Join(" ", Contents(r).Where(n => n.StartsWith("UVC_")))).ToArray();
+            string[] covers = All<RoomInjectable>().Select(r => string.Join(" ", ExampleScene.Contents(r).Where(n => n.StartsWith("UVC_")))).ToArray();
             Assert.AreEqual(rooms - 2, covers.Count(c => c.Length > 0 && !c.Contains(" ")));
         }
 
@@ -269,7 +269,7 @@ namespace Tests
         public void FloorColour_TilesTakeTheFloorsColour()
         {
             List<Color> colours = ColorContainer.Instance.floorColors;
-            Func<IEnumerable<Color>> tileColours = () => All<SpriteRenderer>().Where(s => tileNames.Contains(s.name)).Select(s => s.color);
+            Func<IEnumerable<Color>> tileColours = () => All<SpriteRenderer>().Where(s => ExampleScene.tiles.Contains(s.name)).Select(s => s.color);
             Assert.IsTrue(tileColours().All(c => c.Equals(colours[0])));
             Touch(Find<Exit>());
             Assert.IsTrue(tileColours().All(c => c.Equals(colours[1])));
