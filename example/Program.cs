@@ -36,17 +36,21 @@ public static class Program
             case "s": Hold("Vertical", -1f, frames); break;
             case "a": Hold("Horizontal", -1f, frames); break;
             case "d": Hold("Horizontal", 1f, frames); break;
-            case "fire":
-                Input.Click(new Vector3(float.Parse(words[1]), float.Parse(words[2])));
+            case "fire" when words.Length > 2 && float.TryParse(words[1], out float x) && float.TryParse(words[2], out float y):
+                Input.Click(new Vector3(x, y));
                 Engine.Step(2);
                 break;
-            case "next":
+            // The dialogue box's buttons are on screen only while it is open.
+            case "next" when DialogueOpen():
                 DialogueManager.instance.DisplayNextSentence();
                 Engine.Step();
                 break;
-            case "close":
+            case "close" when DialogueOpen():
                 DialogueManager.instance.CloseDialogue();
                 Engine.Step();
+                break;
+            case "next":
+            case "close":
                 break;
             case "wait": Engine.Step(frames); break;
             case "map": Map(); break;
@@ -83,11 +87,12 @@ public static class Program
         parts.Add("health " + GameObject.Find("HealthBar").GetComponent<Slider>().value);
         foreach (string box in scoreBoxes)
             parts.Add(BoxText(box));
-        DialogueManager dialogue = DialogueManager.instance;
-        if (dialogue != null && dialogue.animator.GetBool("IsOpen"))
-            parts.Add(dialogue.nameText.text + ": " + dialogue.dialogueText.text);
+        if (DialogueOpen())
+            parts.Add(DialogueManager.instance.nameText.text + ": " + DialogueManager.instance.dialogueText.text);
         Console.WriteLine(string.Join(" | ", parts));
     }
+
+    static bool DialogueOpen() => DialogueManager.instance != null && DialogueManager.instance.animator.GetBool("IsOpen");
 
     static string BoxText(string name) => GameObject.Find(name).GetComponent<TextInterfaceScript>().textObject.text;
 }
