@@ -41,7 +41,7 @@ namespace Tests
                     "SlotMachine UVC_Player", "NPC UVC_Socializer", "Exit", "" },
                 cells.Values.Select(r => string.Join(" ", ExampleScene.Contents(r))));
 
-            Assert.AreEqual("Floor 1", GameObject.Find("Level Cover").GetComponentInChildren<Text>().text);
+            Assert.AreEqual("Floor 1", Box("Level Cover"));
             Assert.AreEqual(100f, GameObject.Find("HealthBar").GetComponent<Slider>().value);
             Assert.AreEqual("Coins: 05", Box("CoinBox"));
             Engine.Step(50);
@@ -160,7 +160,7 @@ namespace Tests
             }
             Assert.IsFalse(player.enabled);
             Assert.AreEqual(0f, GameObject.Find("HealthBar").GetComponent<Slider>().value);
-            Assert.AreEqual("Your have survived 1 floor.", GameObject.Find("Level Cover").GetComponentInChildren<Text>().text);
+            Assert.AreEqual("Your have survived 1 floor.", Box("Level Cover"));
         }
 
         [Test]
@@ -255,7 +255,7 @@ namespace Tests
             Assert.AreEqual(new Vector3(0f, 0f, -10f), Camera.main.transform.position);
             Assert.AreEqual(new Vector3(0f, 0f, 0f), player.transform.position);
             Assert.AreEqual(0f, player.GetComponent<Rigidbody2D>().velocity.x);
-            Assert.AreEqual("Floor 2", GameObject.Find("Level Cover").GetComponentInChildren<Text>().text);
+            Assert.AreEqual("Floor 2", Box("Level Cover"));
             Assert.AreSame(Resources.Load<GameObject>("Prefabs/FloorPrefabs/Floor2/Tiles/Doors/Door"), PrefabContainer.GetFirstPrefab(ResourcesEnum.doors));
 
             int rooms = 3 + 3 * 2 + (int)Math.Round(5 * MonitorCentral.GetSingleScore(Users.free_spirit));

@@ -92,11 +92,10 @@ namespace Tests
         [Test]
         public void DeadCover_SaysFloorForOneAndFloorsForMore()
         {
-            Text cover = GameObject.Find("Level Cover").GetComponentInChildren<Text>();
             player.Die();
-            Assert.AreEqual("Your have survived 1 floor.", cover.text);
+            Assert.AreEqual("Your have survived 1 floor.", Box("Level Cover"));
             UIManager.Instance.ShowDeadCover(3);
-            Assert.AreEqual("Your have survived 3 floors.", cover.text);
+            Assert.AreEqual("Your have survived 3 floors.", Box("Level Cover"));
         }
 
         [Test]
