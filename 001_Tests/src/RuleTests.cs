@@ -24,6 +24,8 @@ namespace Tests
         [Test]
         public void CrawledFloor_BfsTreeJoinsEveryRoomAtItsShortestDistance()
         {
+            // With this seed the walk steps back onto (0,0), which keeps its start marker.
+            UnityEngine.Random.InitState(2);
             FloorGrid<string> grid = DangeonCrawler.CrawlDangeon(15, 15, 12);
             List<(string, (int, int))> rooms = grid.GetAllElements();
             Assert.AreEqual(12, rooms.Count);

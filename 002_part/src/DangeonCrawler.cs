@@ -15,7 +15,9 @@ public static class DangeonCrawler {
         while(rooms.GetAllElements().Count < numRooms) {
             List<(int,int)> vecinos = rooms.GetPositionNeigbours(currentPosition);
             currentPosition = vecinos[UnityEngine.Random.Range(0, vecinos.Count)];
-            rooms.Fill(currentPosition, "Room");
+            if (rooms.GetElement(currentPosition) == null) {
+                rooms.Fill(currentPosition, "Room");
+            }
         }
         return rooms;
     }
