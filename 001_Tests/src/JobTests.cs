@@ -168,9 +168,14 @@ namespace Tests
         {
             BossScript boss = Find<BossScript>();
             Vector3 at = boss.transform.position;
+            // The boss was placed in frame 2; its Start sets its health in the next frame.
+            Engine.Step();
             boss.TakeDamage(boss.maxHealth);
             Assert.AreEqual("Achiever: 100", Box("AchieverBox"));
             Assert.IsTrue(boss.GetComponent<Animator>().GetBool("Dead"));
+            // A hit during the death animation doesn't raise the score again.
+            boss.TakeDamage(1f);
+            Assert.AreEqual("Achiever: 100", Box("AchieverBox"));
             Engine.Step(30);
             Assert.IsTrue(boss == null);
             Assert.AreEqual(at, GameObject.Find("Explosion(Clone)").transform.position);

@@ -22,10 +22,10 @@ public abstract class Alive : MonoBehaviour
 
     public virtual void TakeDamage(float value)
     {
+        // Die runs once, on the hit that takes health from above zero to zero or below.
+        bool wasAlive = health > 0;
         health -= value; //Resta vida cuando le pasas el daño
-        // Die runs on every hit that leaves health at or below zero, so a dead object that is hit
-        // again calls Die again.
-        if (health <= 0)
+        if (wasAlive && health <= 0)
         {
             Die();
         }

@@ -13,7 +13,7 @@ public class BossScript : Enemy
     }
     public override void Die()
     {
-        // The achiever score rises on every Die call, and Die may run again on later hits.
+        // The achiever score rises once for each boss, as Die runs only on the killing hit.
         MonitorCentral.UpdateMonitorAchiever();
 
         Animator animator = GetComponent<Animator>();
