@@ -170,16 +170,3 @@ namespace UnityEngine.UI
         }
     }
 }
-
-namespace UnityEditor
-{
-    public static class AssetDatabase
-    {
-        /// <summary>True where the host put something under the folder after ".../Resources/".</summary>
-        public static bool IsValidFolder(string path)
-        {
-            int at = path.IndexOf("Resources/");
-            return at >= 0 && UnityEngine.Resources.LoadAll<UnityEngine.Object>(path.Substring(at + "Resources/".Length)).Length > 0;
-        }
-    }
-}

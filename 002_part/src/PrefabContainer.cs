@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEditor;
 
 /*
  * Collection of (partial) methods to load and wrangle prefabs from specific files for specific floors
@@ -70,8 +69,9 @@ public static class PrefabContainer
         // Prefabs/FloorPrefabs/Floor2.
         string floorFolder = basePath + floor.ToString();
 
-        // AssetDatabase belongs to the Unity Editor, so this check works only inside the editor.
-        if (!AssetDatabase.IsValidFolder("Assets/SistemaHabitaciones/Resources/" + floorFolder))
+        // Resources works in the editor and in builds alike; a floor folder that holds nothing
+        // counts as missing.
+        if (Resources.LoadAll<GameObject>(floorFolder).Length == 0)
         {
             throw new System.Exception("ERROR en PrefabContainer en LoadPrefabsForFloor. El directorio no existe.");
         }
