@@ -157,7 +157,9 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
-        public void Invoke(string methodName, float time) => Engine.After(this, time, () => Engine.Call(this, methodName));
+        public void Invoke(string methodName, float time) => Engine.After(this, time, () => Engine.Call(this, methodName), methodName);
+
+        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
 
         /// <summary>Runs to its first yield now; each `yield return` then waits one frame.</summary>
         public void StartCoroutine(IEnumerator routine)

@@ -137,6 +137,8 @@ public class UIManager : MonoBehaviour
         {
             text.text = "Your have survived " + floor + " floor.";
         }
+        // A new floor's cover may still be waiting to hide; the death cover stays.
+        CancelInvoke("HideLevelCover");
         levelCover.SetActive(true);
 
     }
