@@ -141,15 +141,16 @@ public class TreeFloor<D>
         return tree;
     }   
     
+    //Este tiene semilla completamente aleatoria System Random
+    // One generator serves every call, so calls within the same clock tick don't share a time seed.
+    private static Random rand = new Random();
+
     /// <summary>
     /// This returns a shuffled copy and empties the list that was passed in.
     /// </summary>
     public static List<T> Randomize<T>(List<T> list)
     {
         List<T> neighbours = new List<T>();
-
-        //Este tiene semilla completamente aleatoria System Random
-        Random rand = new Random();
 
         while (list.Count > 0)
         {
