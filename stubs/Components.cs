@@ -119,6 +119,11 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Additive }
 
+    public struct Scene
+    {
+        public bool isLoaded { get; internal set; }
+    }
+
     public static class SceneManager
     {
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();

@@ -56,7 +56,9 @@ public class Projectil : MonoBehaviour
 
     void OnDestroy()
     {
-        // This runs on every destruction, so the effect spawns for hits and timeouts alike.
+        // The effect spawns for hits and timeouts alike, but not while the scene unloads or the game
+        // quits, when it would be left behind.
+        if (!gameObject.scene.isLoaded) return;
         Instantiate(destroyEffect, transform.position, Quaternion.identity);
     }
 
