@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (not Unity itself): the built-in components, resources, scenes,
-// the UI and the editor's asset check, written from the game's calls. It draws nothing.
+// Stand-in for the Unity engine (not Unity itself): the built-in components, resources, scenes
+// and the UI, written from the game's calls. It draws nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -66,9 +66,10 @@ namespace UnityEngine
         }
 
         public bool activeSelf => active;
+        public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
+
         /// <summary>Scenes stay loaded until Engine.Reset, which sends no OnDestroy; a prefab is in none.</summary>
         public SceneManagement.Scene scene => new SceneManagement.Scene { isLoaded = !asset };
-        public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
