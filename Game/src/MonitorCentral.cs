@@ -49,7 +49,7 @@ public static class MonitorCentral
         int totalRooms = RoomController.Instance.GetNumberOfRooms();
         // Fraction of rooms explored, e.g. 3 of 12 rooms gives 0.25; it can pass 1 once rooms
         // carry over from earlier floors.
-        completed[Users.free_spirit] = ((float)rooms / (float)totalRooms);
+        completed[Users.free_spirit] = (float)rooms / totalRooms;
         ShowCompletedDebug();
     }
     public static void UpdateMonitorPlayer()

@@ -105,7 +105,6 @@ public class RoomInjectable : MonoBehaviour
     /// </summary>
     private void CreateOuterWallsAndDoors()
     {
-        GameObject type;
         string st;
         for (int x = 0; x <= Width; x++)
         {
@@ -157,14 +156,14 @@ public class RoomInjectable : MonoBehaviour
     {
         (int x, int y) = coord;
         GameObject type = listWalls[UnityEngine.Random.Range(0, listWalls.Count)];
-        GameObject newInstanceTile = SetSpriteRendererColor(InstantiatePrefabInRoom(type, XYtoVector3(x, y)));
+        SetSpriteRendererColor(InstantiatePrefabInRoom(type, XYtoVector3(x, y)));
     }
 
     public void InstantiateBackgroundTileInRoom((int, int) coord)
     {
         (int x, int y) = coord;
         GameObject type = listFloorTiles[UnityEngine.Random.Range(0, listFloorTiles.Count)];
-        GameObject instanceTile = SetSpriteRendererColor(InstantiatePrefabInRoom(type, XYtoVector3(x, y)));
+        SetSpriteRendererColor(InstantiatePrefabInRoom(type, XYtoVector3(x, y)));
     }
 
     public void InstantiateAndRegisterTileInRoom((int, int) coord, string type)
@@ -291,8 +290,8 @@ public class RoomInjectable : MonoBehaviour
     {
         // This centres the grid on the room: for 18×10, (0,0) maps to (-9,-5) and (18,10) maps to
         // (9,5).
-        Vector3 palillo = -new Vector3((float)Width / 2f, (float)Height / 2f, 0f);
-        return palillo + new Vector3((float)x, (float)y, 0f);
+        Vector3 palillo = -new Vector3(Width / 2f, Height / 2f, 0f);
+        return palillo + new Vector3(x, y, 0f);
     }
 
     public Vector3 GetRoomCenter()
@@ -303,7 +302,7 @@ public class RoomInjectable : MonoBehaviour
     void OnDrawGizmos()
     {
         Gizmos.color = Color.red;
-        Gizmos.DrawWireCube(transform.position, new Vector3((float)Width, (float)Height, 0f));
+        Gizmos.DrawWireCube(transform.position, new Vector3(Width, Height, 0f));
     }
     void OnTriggerEnter2D(Collider2D collision)
     {

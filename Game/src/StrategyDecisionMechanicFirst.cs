@@ -38,7 +38,7 @@ public class StrategyDecisionMechanicFirst : StrategyDecisionMechanic
         // The index is cast straight to Users, so the score order must match the enum order.
         Users user = (Users)chosenOne;
         Debug.Log("Prefabs del user: " + user + ", indice " + chosenOne);
-        return (Users)chosenOne;
+        return user;
     }
 
     public List<GameObject> GetPrefabs(float[] scores)

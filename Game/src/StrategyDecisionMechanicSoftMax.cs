@@ -59,7 +59,7 @@ public class StrategyDecisionMechanicSoftMax : StrategyDecisionMechanic
         }
         Users user = (Users)index;
         Debug.Log("Prefabs del user: " + user + ", indice " + index);
-        return (Users)index;
+        return user;
     }
 
     public List<Users> ChooseNUsers(float[] scores, int n)

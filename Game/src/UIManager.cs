@@ -82,7 +82,7 @@ public class UIManager : MonoBehaviour
         {
             freeSpiritScript, playerScript, disruptorScript, achieverScript, socializerScript, philantropistScript
         };
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < scoresArray.Length; i++)
         {
             scoresArray[i].SetFloatValue(scores[i]);
         }

@@ -83,6 +83,6 @@ public class Weapon : MonoBehaviour
 
     public virtual void Shoot()
     {
-        GameObject newProjectile = Instantiate(projectile, shotPoint.position, transform.rotation);
+        Instantiate(projectile, shotPoint.position, transform.rotation);
     }
 }

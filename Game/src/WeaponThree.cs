@@ -13,12 +13,12 @@ public class WeaponThree : Weapon
         float x = transform.rotation.eulerAngles.x;
         float y = transform.rotation.eulerAngles.y;
         float z = transform.rotation.eulerAngles.z;
-        Quaternion rotationZ1 = Quaternion.Euler(new Vector3((x + 0f), (y + 0f), (z + angle)));
-        Quaternion rotationZ2 = Quaternion.Euler(new Vector3((x + 0f), (y + 0f), (z - angle)));
+        Quaternion rotationZ1 = Quaternion.Euler(new Vector3(x, y, z + angle));
+        Quaternion rotationZ2 = Quaternion.Euler(new Vector3(x, y, z - angle));
 
-        GameObject projectileInstance = Instantiate(projectile, shotPoint.position, transform.rotation);
-        GameObject projectileInstance1 = Instantiate(projectile, shotPoint.position, rotationZ1);
-        GameObject projectileInstance2 = Instantiate(projectile, shotPoint.position, rotationZ2);
+        Instantiate(projectile, shotPoint.position, transform.rotation);
+        Instantiate(projectile, shotPoint.position, rotationZ1);
+        Instantiate(projectile, shotPoint.position, rotationZ2);
     }
     
 }
