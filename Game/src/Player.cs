@@ -12,7 +12,7 @@ public class Player : Alive
     /// The player starts each run with 5 coins.
     /// </summary>
     private int coins = 5;
-    Rigidbody2D rgb;
+    Rigidbody2D rb;
     SpriteRenderer sprite;
     Vector2 inputDirection; //Input que recibe
 
@@ -22,7 +22,7 @@ public class Player : Alive
     {
         base.Start();
 
-        rgb = gameObject.GetComponent<Rigidbody2D>();
+        rb = gameObject.GetComponent<Rigidbody2D>();
         sprite = GetComponent<SpriteRenderer>();
         inputDirection = new Vector2(0, 0);
 
@@ -42,7 +42,7 @@ public class Player : Alive
         {
             // The stop request lasts one frame only; input resumes on the next Update.
             inputDirection = new Vector2(0, 0);
-            rgb.velocity = new Vector2(0, 0);
+            rb.velocity = new Vector2(0, 0);
             stop = false;
         }
     }
@@ -50,7 +50,7 @@ public class Player : Alive
     private void FixedUpdate()
     {
         // Velocity is overwritten every physics step, so external pushes do not persist.
-        rgb.velocity = inputDirection * speed; //Movemos el personaje
+        rb.velocity = inputDirection * speed; //Movemos el personaje
     }
 
     public void StopPlayer()

@@ -290,8 +290,8 @@ public class RoomInjectable : MonoBehaviour
     {
         // This centres the grid on the room: for 18×10, (0,0) maps to (-9,-5) and (18,10) maps to
         // (9,5).
-        Vector3 palillo = -new Vector3(Width / 2f, Height / 2f, 0f);
-        return palillo + new Vector3(x, y, 0f);
+        Vector3 origin = -new Vector3(Width / 2f, Height / 2f, 0f);
+        return origin + new Vector3(x, y, 0f);
     }
 
     public Vector3 GetRoomCenter()

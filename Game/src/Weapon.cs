@@ -5,7 +5,7 @@ public class Weapon : MonoBehaviour
     public GameObject projectile;
     public Transform shotPoint;
     public float offset;
-    private float timeSinceShot;
+    private float timeToNextShot;
     public float timeShot;
     private SpriteRenderer sprite;
     private bool boolShot = false;
@@ -37,20 +37,20 @@ public class Weapon : MonoBehaviour
     private void FixedUpdate()
     {
 
-        if (timeSinceShot <= 0)
+        if (timeToNextShot <= 0)
         {
             // A queued click waits until the cooldown elapses; repeated clicks still queue only
             // one shot.
             if (boolShot)
             {
                 boolShot = false;
-                timeSinceShot = timeShot;
+                timeToNextShot = timeShot;
                 Shoot();
             }
         }
         else
         {
-            timeSinceShot -= Time.deltaTime;
+            timeToNextShot -= Time.deltaTime;
         }
 
     }
