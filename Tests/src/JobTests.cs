@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 namespace Tests
 {
-    /// <summary>One test for each job of shared/JOBS.md, through the game as the example's scene joins it.</summary>
+    /// <summary>One test for each job the game offers, through the game as the example's scene joins it.</summary>
     public class JobTests : GameTest
     {
         static readonly (int, int)[] sides = { (1, 0), (-1, 0), (0, 1), (0, -1) };
