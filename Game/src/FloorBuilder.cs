@@ -34,11 +34,8 @@ public class FloorBuilder {
 
         // Rellenamos la estructura rooms empezando con habitaciones vacias
         foreach((string,(int,int)) roomAndPos in roomsCrawled.GetAllElements()) {
-            (int,int) coord = roomAndPos.Item2;
-            int x = coord.Item1;
-            int y = coord.Item2;
             // Esto no colocara las habitaciones correctamente pero nos sirve para llevar el control de cuales hay que colocar
-            rooms.Fill((x,y), RoomFactory.CrearRoomVacia());
+            rooms.Fill(roomAndPos.Item2, RoomFactory.CrearRoomVacia());
             
         }
 
@@ -81,10 +78,7 @@ public class FloorBuilder {
 
         // Rellenamos la estructura rooms empezando con habitaciones vacias
         foreach((string,(int,int)) roomAndPos in roomsCrawled.GetAllElements()) {
-            (int,int) coord = roomAndPos.Item2;
-            int x = coord.Item1;
-            int y = coord.Item2;
-            rooms.Fill((x,y), RoomFactory.CrearRoomVacia());
+            rooms.Fill(roomAndPos.Item2, RoomFactory.CrearRoomVacia());
         }
 
         PlaceRooms(rooms);

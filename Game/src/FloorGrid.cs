@@ -40,9 +40,7 @@ public class FloorGrid<T> {
 
     // Recibe una posicion y un elemento y rellena esa posicion en la estructura con ese elemento
     public void Fill((int,int) coord, T element) {
-        int x = coord.Item1; 
-        int y = coord.Item2;
-        (int,int) index = PositionToIndex((x,y));
+        (int,int) index = PositionToIndex(coord);
         if (!IsValid(index)) {
             throw new System.Exception("ERROR: INVALID POSITION " + index + " IN FloorGrid Fill()");
         }

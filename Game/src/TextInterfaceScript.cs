@@ -31,8 +31,7 @@ public class TextInterfaceScript : MonoBehaviour
 
     public void SetFloatValue(float value)
     {
-        string ponerceros = baseText;
         // The value is shown as a rounded percentage, so 0.456 gives 46.
-        textObject.text = ponerceros + System.Math.Round(value * 100, 0);
+        textObject.text = baseText + System.Math.Round(value * 100, 0);
     }
 }
